@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum EmoteNeeds
+{
+	Hunger,
+	Thirst,
+	Fun,
+	Sleep,
+	Bladder,
+	Panic
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum NeedState
+{
+	NONE,
+	HUNGER,
+	THIRST,
+	ACTIVITY
+}
