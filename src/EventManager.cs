@@ -45,10 +45,11 @@ public class EventManager : MonoBehaviour {
         List<Eventable> unassiged_events = new List<Eventable>();
 
         // Reads only the latest FREE snapshot, so the result can be empty until the first check
-        // runs in Start.
+        // runs in Start. One filled since the snapshot is left out, so no bot is paired with a
+        // full eventable.
         foreach(int event_id in m_available_events)
         {
-            if (m_eventables[event_id].EventType == type)
+            if (m_eventables[event_id].EventType == type && m_eventables[event_id].IsPoolFull() == false)
             {
                 unassiged_events.Add(m_eventables[event_id]);
             }

@@ -30,7 +30,7 @@ public class PlayerAttack : MonoBehaviour
 		IsAttacking = true;
 		yield return new WaitForSeconds(AttackCooldownDuration);
 		IsAttacking = false;
-		StopCoroutine("AttackCoolDown");
+		StopCoroutine("AttackCooldown");
 	}
 	
 	public void CheckIfSeen()
