@@ -50,6 +50,7 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             Time.s_time += deltaTime;
+            Time.s_frame++;
             Input.s_down = Input.s_pressed;
             Input.s_pressed = new HashSet<string>();
             bool started = true;
@@ -92,6 +93,7 @@ namespace UnityEngine
     public static class Time
     {
         internal static double s_time;
+        internal static int s_frame;
 
         public static float deltaTime { get; internal set; }
 

@@ -183,9 +183,18 @@ namespace UnityEngine
 
     public class ParticleAnimator : Component
     {
-        public Color[] colorAnimation { get; set; } =
+        Color[] m_colors =
         {
             new Color(1, 1, 1, 1), new Color(1, 1, 1, 1), new Color(1, 1, 1, 1), new Color(1, 1, 1, 1), new Color(1, 1, 1, 1)
         };
+
+        /// <summary>
+        /// Read and written as a copy.
+        /// </summary>
+        public Color[] colorAnimation
+        {
+            get { return (Color[])m_colors.Clone(); }
+            set { m_colors = (Color[])value.Clone(); }
+        }
     }
 }

@@ -161,6 +161,7 @@ namespace UnityEngine
             public string m_name;
             public IEnumerator m_body;
             public double m_resumeAt;
+            public int m_frame;
         }
 
         static readonly List<Routine> s_routines = new List<Routine>();
@@ -198,8 +199,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Runs a coroutine up to its next yield: null waits a frame, WaitForSeconds that much game
-        /// time. False once it has ended.
+        /// Runs a coroutine up to its next yield: null waits for the next frame, WaitForSeconds at
+        /// least that much game time. False once it has ended.
         /// </summary>
         static bool Step(Routine routine)
         {
@@ -207,6 +208,7 @@ namespace UnityEngine
                 return false;
             WaitForSeconds wait = routine.m_body.Current as WaitForSeconds;
             routine.m_resumeAt = Time.s_time + (wait == null ? 0 : wait.m_seconds);
+            routine.m_frame = Time.s_frame;
             return true;
         }
 
@@ -216,7 +218,7 @@ namespace UnityEngine
             {
                 if (routine.m_owner.m_destroyed)
                     s_routines.Remove(routine);
-                else if (s_routines.Contains(routine) && Time.s_time + 1e-6 >= routine.m_resumeAt && !Step(routine))
+                else if (s_routines.Contains(routine) && Time.s_frame > routine.m_frame && Time.s_time + 1e-6 >= routine.m_resumeAt && !Step(routine))
                     s_routines.Remove(routine);
             }
         }
