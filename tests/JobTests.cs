@@ -64,6 +64,7 @@ public class JobTests
             Assert.NotNull(guest.m_texture);
         }
         Assert.True(guests.Select(guest => guest.m_texture.name).Distinct().Count() > 1);
+        Assert.True(guests.Select(guest => guest.transform.position).Distinct().Count() > 1);
     }
 
     [Fact]
