@@ -76,4 +76,14 @@ static class Game
         Input.Press("Fire1");
         Application.Frame(Scenes.Step);
     }
+
+    /// <summary>
+    /// Swings at the guest twice, the second time once the cooldown is over.
+    /// </summary>
+    public static void Kill(Bot guest)
+    {
+        Swing(guest);
+        Program.Wait(0.5f);
+        Swing(guest);
+    }
 }

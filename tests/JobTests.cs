@@ -190,9 +190,7 @@ public class JobTests
     {
         Game.Load("Main");
         Bot[] guests = Game.Guests(2);
-        Game.Swing(guests[0]);
-        Program.Wait(0.5f);
-        Game.Swing(guests[0]);
+        Game.Kill(guests[0]);
         Assert.Equal(1, Game.Posted("EnnemyHit"));
         Assert.Equal(0, guests[0].GetComponent<RecieveHit>().HP);
         Vector3 place = guests[0].transform.position;
@@ -207,9 +205,7 @@ public class JobTests
         Program.Wait(0.2f);
         Assert.Equal("400", score.text);
 
-        Game.Swing(guests[1]);
-        Program.Wait(0.5f);
-        Game.Swing(guests[1]);
+        Game.Kill(guests[1]);
         Program.Wait(0.1f);
         Assert.Equal("Win", Application.loadedLevelName);
     }

@@ -88,9 +88,7 @@ public class RuleTests
         Game.Load("Main");
         Bot[] guests = Game.Guests(2);
         guests[1].transform.position = guests[0].transform.position + new Vector3(3, 0, 0);
-        Game.Swing(guests[0]);
-        Program.Wait(0.5f);
-        Game.Swing(guests[0]);
+        Game.Kill(guests[0]);
         Program.Wait(0.1f);
         Assert.Equal("Lose", Application.loadedLevelName);
     }
@@ -102,9 +100,7 @@ public class RuleTests
         Bot[] guests = Game.Guests(3);
         for (int i = 0; i < 2; i++)
         {
-            Game.Swing(guests[i]);
-            Program.Wait(0.5f);
-            Game.Swing(guests[i]);
+            Game.Kill(guests[i]);
             Program.Wait(0.5f);
         }
         Text text = GameObject.Find("ScoreManager").GetComponent<Text>();
@@ -114,9 +110,7 @@ public class RuleTests
         Assert.True(scoreManager.score >= 1000);
         Assert.Equal(scoreManager.score.ToString(), text.text);
 
-        Game.Swing(guests[2]);
-        Program.Wait(0.5f);
-        Game.Swing(guests[2]);
+        Game.Kill(guests[2]);
         Program.Wait(0.1f);
         Assert.Equal(scoreManager.score + "   2 X 400", text.text);
     }
