@@ -338,10 +338,7 @@ namespace UnityEngine
 
         internal void Remove()
         {
-            if (transform.parent == null)
-                s_scene.Remove(this);
-            else
-                transform.parent.m_children.Remove(transform);
+            Detach();
             List<GameObject> all = new List<GameObject>();
             Collect(all);
             foreach (GameObject go in all)
@@ -349,12 +346,20 @@ namespace UnityEngine
                     component.m_destroyed = true;
         }
 
+        /// <summary>
+        /// Takes this object from its parent's children, or from the scene's roots.
+        /// </summary>
+        void Detach()
+        {
+            if (transform.parent == null)
+                s_scene.Remove(this);
+            else
+                transform.parent.m_children.Remove(transform);
+        }
+
         internal static void SetParent(GameObject go, Transform parent)
         {
-            if (go.transform.parent == null)
-                s_scene.Remove(go);
-            else
-                go.transform.parent.m_children.Remove(go.transform);
+            go.Detach();
             if (parent == null)
                 s_scene.Add(go);
             else
