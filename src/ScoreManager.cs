@@ -34,7 +34,7 @@ public class ScoreManager : MonoBehaviour
 		
 		multiplier++;
 		newScore = point * multiplier;
-		StartCoroutine("UpdateMultiplier");
+		StartCoroutine("UpdateMultiplier", newScore);
 		
 		if(multiplier > 1)
 		{
@@ -42,11 +42,11 @@ public class ScoreManager : MonoBehaviour
 		}
 	}
 	
-	IEnumerator UpdateMultiplier()
+	IEnumerator UpdateMultiplier(int award)
 	{
 		yield return new WaitForSeconds(4);
 		
-		score += newScore;
+		score += award;
 		
 		text.text = score.ToString();
 		multiplier = 1;

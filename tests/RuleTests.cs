@@ -107,7 +107,7 @@ public class RuleTests
         Assert.Equal("0   3 X 600", text.text);
         Program.Wait(4);
         ScoreManager scoreManager = text.GetComponent<ScoreManager>();
-        Assert.True(scoreManager.score >= 1000);
+        Assert.Equal(1000, scoreManager.score);
         Assert.Equal(scoreManager.score.ToString(), text.text);
 
         Game.Kill(guests[2]);
