@@ -31,10 +31,10 @@ public class Bubble : MonoBehaviour {
     void Update ()
     {
         // Keeps its own height so that it turns only around the vertical axis.
-        Vector3 targetPostition = new Vector3(Target.position.x,
+        Vector3 targetPosition = new Vector3(Target.position.x,
                                         this.transform.position.y,
                                         Target.position.z);
-        this.transform.LookAt(targetPostition);
+        this.transform.LookAt(targetPosition);
     }
 
     public IEnumerator Pop(EmoteNeeds need)

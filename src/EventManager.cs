@@ -42,7 +42,7 @@ public class EventManager : MonoBehaviour {
 
     public List<Eventable> FindAvailableEventByType(NeedState type)
     {
-        List<Eventable> unassiged_events = new List<Eventable>();
+        List<Eventable> unassigned_events = new List<Eventable>();
 
         // Reads only the latest FREE snapshot, so the result can be empty until the first check
         // runs in Start. One filled since the snapshot is left out, so no bot is paired with a
@@ -51,11 +51,11 @@ public class EventManager : MonoBehaviour {
         {
             if (m_eventables[event_id].EventType == type && m_eventables[event_id].IsPoolFull() == false)
             {
-                unassiged_events.Add(m_eventables[event_id]);
+                unassigned_events.Add(m_eventables[event_id]);
             }
         }
 
-        return unassiged_events;
+        return unassigned_events;
     }
 
     public void CheckFreeEventables()

@@ -19,9 +19,9 @@ public class LookAt : MonoBehaviour
     {
         // Uses its own height for the target point, so the object turns only around the vertical
         // axis.
-        Vector3 targetPostition = new Vector3(Target.position.x,
+        Vector3 targetPosition = new Vector3(Target.position.x,
                                         this.transform.position.y,
                                         Target.position.z);
-        this.transform.LookAt(targetPostition);
+        this.transform.LookAt(targetPosition);
     }
 }

@@ -79,7 +79,7 @@ public class NeedManager
                 }
             case NeedState.THIRST:
                 {
-                    TickThristFill();
+                    TickThirstFill();
                     break;
                 }
             case NeedState.ACTIVITY:
@@ -97,7 +97,7 @@ public class NeedManager
         m_hunger = Mathf.Min(100, m_hunger);
     }
 
-    void TickThristFill()
+    void TickThirstFill()
     {
         m_thirst += m_fill_rate;
         m_thirst = Mathf.Min(100, m_thirst);

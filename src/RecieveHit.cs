@@ -55,9 +55,9 @@ public class RecieveHit : MonoBehaviour
 	
 	void CheckWin()
 	{
-		GameObject[] NumberOfPerson = GameObject.FindGameObjectsWithTag("Enemy");
-		print (NumberOfPerson.Length);
-		if(NumberOfPerson.Length <= 0)
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+		print (enemies.Length);
+		if(enemies.Length <= 0)
 			Application.LoadLevel("Win");
 	}
 }

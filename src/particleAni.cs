@@ -10,16 +10,16 @@ public class particleAni : MonoBehaviour
 	void Start () 
 	{
 		Ani = GetComponent<ParticleAnimator>();
-		Color[] MakeItCool = Ani.colorAnimation;
+		Color[] colors = Ani.colorAnimation;
 	
-		for(int i = 0; i < MakeItCool.Length; i++)
+		for(int i = 0; i < colors.Length; i++)
 		{
-			MakeItCool[i].r =  Random.Range(0f, 1f);
-			MakeItCool[i].g =  Random.Range(0f, 1f);
-			MakeItCool[i].b =  Random.Range(0f, 1f);
-			MakeItCool[i].a =  Random.Range(1f, 1f);	
+			colors[i].r =  Random.Range(0f, 1f);
+			colors[i].g =  Random.Range(0f, 1f);
+			colors[i].b =  Random.Range(0f, 1f);
+			colors[i].a =  Random.Range(1f, 1f);	
 		}
-		Ani.colorAnimation = MakeItCool;
+		Ani.colorAnimation = colors;
 	}
 
 }
