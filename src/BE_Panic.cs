@@ -39,7 +39,7 @@ public class BE_Panic : Behavior
         {
             // The timer phase blocks every other step until it reaches 0. It then clears
             // m_hasDestination so that a fresh point is picked.
-            m_timerLength -= 1 * Time.deltaTime;
+            m_timerLength -= Time.deltaTime;
             if (m_timerLength <= 0)
             {
                 m_timerLength = GenRandomTimer();

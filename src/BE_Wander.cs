@@ -30,7 +30,7 @@ public class BE_Wander : Behavior {
         {
             // Each wait is a fresh random length, for example 2.1 s at 60 fps is about 126 frames,
             // and nothing else runs until it elapses.
-            m_timerLength -= 1 * Time.deltaTime;
+            m_timerLength -= Time.deltaTime;
             if (m_timerLength <= 0)
             {
                 m_timerLength = GenRandomTimer();

@@ -36,7 +36,6 @@ public class Bot : Entity {
             {
                 m_behavior.end();
             }
-            m_behavior = null;
             m_behavior = value;
         }
     }

@@ -9,13 +9,12 @@ public class LevelManager : MonoBehaviour {
     public LevelManager()
     {
         // Build indices are fixed here: Menu 0, Intro 1, Game 2, Win 3, Lose 4.
-        Dictionary<LevelManager.Levels, int> levels = new Dictionary<LevelManager.Levels, int>();
-        levels.Add(Levels.Menu, 0);
-        levels.Add(Levels.Intro, 1);
-        levels.Add(Levels.Game, 2);
-        levels.Add(Levels.Win, 3);
-        levels.Add(Levels.Lose, 4);
-        LevelList = levels;
+        LevelList = new Dictionary<Levels, int>();
+        LevelList.Add(Levels.Menu, 0);
+        LevelList.Add(Levels.Intro, 1);
+        LevelList.Add(Levels.Game, 2);
+        LevelList.Add(Levels.Win, 3);
+        LevelList.Add(Levels.Lose, 4);
     }
 
     public enum Levels
