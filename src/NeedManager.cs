@@ -94,19 +94,19 @@ public class NeedManager
     {
         // Capped at 100: at rate 10, a value of 95 becomes 100 rather than 105.
         m_hunger += m_fill_rate;
-        m_hunger = Mathf.Min(100, m_hunger);
+        m_hunger = Mathf.Min(m_base, m_hunger);
     }
 
     void TickThirstFill()
     {
         m_thirst += m_fill_rate;
-        m_thirst = Mathf.Min(100, m_thirst);
+        m_thirst = Mathf.Min(m_base, m_thirst);
     }
 
     void TickActivityFill()
     {
         m_activity += m_fill_rate;
-        m_activity = Mathf.Min(100, m_activity);
+        m_activity = Mathf.Min(m_base, m_activity);
     }
 
     void TickHungerDecay()
