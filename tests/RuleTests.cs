@@ -1,5 +1,5 @@
 /*
- * The rules that the jobs rest on: levels, eventables, behaviours, the swing and the score.
+ * The rules that the game rests on: levels, eventables, behaviours, the swing and the score.
  */
 using System;
 using UnityEngine;

@@ -1,5 +1,5 @@
 /*
- * One test a job of the game, through the levels that the example builds.
+ * What the game does, played through the levels that the example builds: one test for each part.
  */
 using System;
 using System.Linq;
@@ -7,10 +7,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests
+public class PlayTests
 {
     [Fact]
-    public void Job01_a_menu_button_loads_its_level_by_build_index()
+    public void A_menu_button_loads_its_level_by_build_index()
     {
         Game.Load("Menu");
         Program.Click("Play");
@@ -19,7 +19,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_the_intro_shows_each_slide_for_its_seconds_then_loads_Main_and_Fire1_skips_it()
+    public void The_intro_shows_each_slide_for_its_seconds_then_loads_Main_and_Fire1_skips_it()
     {
         Game.Load("Intro");
         Cinematic cinematic = UnityEngine.Object.FindObjectsOfType<Cinematic>()[0];
@@ -40,7 +40,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_menus_free_and_show_the_cursor_and_the_game_locks_and_hides_it()
+    public void Menus_free_and_show_the_cursor_and_the_game_locks_and_hides_it()
     {
         Game.Load("Main");
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
@@ -51,7 +51,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_Main_starts_with_13_guests_at_spawn_points_each_with_a_texture()
+    public void Main_starts_with_13_guests_at_spawn_points_each_with_a_texture()
     {
         Game.Load("Main");
         Bot[] guests = Game.Guests();
@@ -68,7 +68,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_needs_decay_each_second_until_one_is_set_and_walking_guests_animate_and_step()
+    public void Needs_decay_each_second_until_one_is_set_and_walking_guests_animate_and_step()
     {
         Game.Load("Main");
         Bot guest = Game.Guests()[0];
@@ -87,7 +87,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_a_guest_with_a_need_is_paired_with_a_free_eventable_of_its_type()
+    public void A_guest_with_a_need_is_paired_with_a_free_eventable_of_its_type()
     {
         Game.Load("Main");
         Eventable fridge = Game.Eventable("Fridge");
@@ -103,7 +103,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_a_paired_guest_shows_its_bubble_walks_to_the_waypoint_refills_and_wanders_again()
+    public void A_paired_guest_shows_its_bubble_walks_to_the_waypoint_refills_and_wanders_again()
     {
         Game.Load("Main");
         Eventable fridge = Game.Eventable("Fridge");
@@ -129,7 +129,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_a_guest_with_no_need_wanders_to_points_of_the_floor_pausing_near_each()
+    public void A_guest_with_no_need_wanders_to_points_of_the_floor_pausing_near_each()
     {
         Game.Load("Main");
         Bot guest = Game.Guests()[0];
@@ -146,7 +146,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_Fire1_swings_the_arm_and_the_pillow_hits_the_guest_within_reach()
+    public void Fire1_swings_the_arm_and_the_pillow_hits_the_guest_within_reach()
     {
         Game.Load("Main");
         Bot guest = Game.Guests()[0];
@@ -158,7 +158,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_a_first_hit_frees_the_eventable_and_sends_the_guest_into_panic_until_it_leaves()
+    public void A_first_hit_frees_the_eventable_and_sends_the_guest_into_panic_until_it_leaves()
     {
         Game.Load("Main");
         Bot guest = Game.Guests(1)[0];
@@ -186,7 +186,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_the_second_hit_kills_scores_leaves_a_corpse_and_the_last_kill_wins()
+    public void The_second_hit_kills_scores_leaves_a_corpse_and_the_last_kill_wins()
     {
         Game.Load("Main");
         Bot[] guests = Game.Guests(2);
@@ -211,7 +211,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_bubbles_and_LookAt_objects_face_the_player_the_fan_swings_and_feathers_get_colours()
+    public void Bubbles_and_LookAt_objects_face_the_player_the_fan_swings_and_feathers_get_colours()
     {
         Game.Load("Main");
         Transform portrait = UnityEngine.Object.FindObjectsOfType<LookAt>()[0].transform;
