@@ -14,9 +14,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Sprite()
-        {
-        }
     }
 
     public class Material : Object
@@ -56,6 +53,9 @@ namespace UnityEngine
             m_floats[name] = value;
         }
 
+        /// <summary>
+        /// Host's part: the parameter's latest value.
+        /// </summary>
         public float GetFloat(string name)
         {
             float value;
